@@ -11,11 +11,12 @@ namespace UnityEngine
         internal bool destroyed;
 
         /// <summary>
-        /// The object leaves the scene at the end of the frame and gets no further calls.
+        /// The object and its children leave the scene at the end of the frame and get no further calls.
         /// </summary>
         public static void Destroy(Object obj)
         {
             obj.destroyed = true;
+            (obj as GameObject)?.transform.children.ForEach(c => Destroy(c.gameObject));
         }
     }
 
@@ -69,6 +70,11 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return components.OfType<T>().FirstOrDefault();
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
         }
 
         /// <summary>
