@@ -180,7 +180,14 @@ public static class Program
                 var field = type?.GetField(target[1]);
                 if (field == null || !field.IsStatic || words.Length != 3)
                     return "no such setting";
-                field.SetValue(null, Convert.ChangeType(words[2], field.FieldType, CultureInfo.InvariantCulture));
+                try
+                {
+                    field.SetValue(null, Convert.ChangeType(words[2], field.FieldType, CultureInfo.InvariantCulture));
+                }
+                catch (FormatException)
+                {
+                    return "not a value for " + field.FieldType.Name;
+                }
                 Frame();
                 return null;
         }

@@ -26,6 +26,7 @@ public abstract class SceneTest
         Application.isQuitting = false;
         MainMenuManager.showAdDelayBool = false;
         cameraChange.camActive = false;
+        AdsManager.bannerShown = false;
         AdsManager.lastInterstitial = null;
         StartAppWrapper.adRequested = false;
         Console.SetOut(log);
