@@ -8,11 +8,13 @@ public class Destination : MonoBehaviour {
     {
         playerXP = PlayerPrefs.GetInt("PlayerXP");
 
-        if (col.transform.CompareTag("Player"))
+        if (col.transform.CompareTag("Player") && !GameManager.levelCleared)
+        {
             GameManager.levelCleared = true;
 
-        // Each trigger entry adds 4000 XP, so 1000 becomes 5000.
-        playerXP += 4000;
-        PlayerPrefs.SetInt("PlayerXP", playerXP);
+            // The player's first entry adds 4000 XP, so 1000 becomes 5000.
+            playerXP += 4000;
+            PlayerPrefs.SetInt("PlayerXP", playerXP);
+        }
     }
 }

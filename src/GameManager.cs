@@ -188,7 +188,7 @@ public class GameManager : MonoBehaviour {
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (gameOver)
+            if (!gameOver && !LevelComplete)
             {
                 PauseFunc();
             }

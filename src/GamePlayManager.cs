@@ -38,7 +38,7 @@ public class GamePlayManager : MonoBehaviour {
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (gameOver)
+            if (!gameOver && !LevelComplete)
             {
                 PauseFunc();
             }
@@ -80,6 +80,7 @@ public class GamePlayManager : MonoBehaviour {
         }
         GameOverDialogue.SetActive(true);
         Time.timeScale = 0f;
+        gameOver = true;
     }
 
     public void Next() {
@@ -108,6 +109,7 @@ public class GamePlayManager : MonoBehaviour {
     void GameOverFunc() {
         GameOverDialogue.SetActive(true);
         Time.timeScale = 0f;
+        gameOver = true;
     }
 
         public void RestartFunc(){

@@ -30,6 +30,10 @@ public class HelperTests : SceneTest
         play.PauseFunc();
         Assert.False(play.PauseDialogue.activeSelf);
         Assert.Equal(1, Time.timeScale);
+        Key(KeyCode.Escape);
+        Assert.True(play.PauseDialogue.activeSelf);
+        Key(KeyCode.Escape);
+        Assert.False(play.PauseDialogue.activeSelf);
 
         SceneManager.Register(2, () => { });
         play.Next();

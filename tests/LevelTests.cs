@@ -87,12 +87,13 @@ public class LevelTests : SceneTest
         Obj("Destination").SendMessage("OnTriggerEnter", Obj("Destination").GetComponent<Collider>());
         Wait(0.6f);
         Assert.False(game.MissionCompDialogue.activeSelf);
-        Assert.Equal(5000, PlayerPrefs.GetInt("PlayerXP"));
+        Assert.Equal(1000, PlayerPrefs.GetInt("PlayerXP"));
+        Obj("Destination").SendMessage("OnTriggerEnter", Obj("Player").GetComponent<Collider>());
         Obj("Destination").SendMessage("OnTriggerEnter", Obj("Player").GetComponent<Collider>());
         Wait(0.6f);
         Assert.True(game.MissionCompDialogue.activeSelf);
         Assert.Equal(3, PlayerPrefs.GetInt("LevelComp"));
-        Assert.Equal(9000, PlayerPrefs.GetInt("PlayerXP"));
+        Assert.Equal(5000, PlayerPrefs.GetInt("PlayerXP"));
     }
 
     [Fact]
