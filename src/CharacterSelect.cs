@@ -12,7 +12,7 @@ public class CharacterSelect : MonoBehaviour {
     int loadCharacterNo;
     int isUnlocked;
 
-    int getPlayerXP;
+    int playerXP;
     int unlockedCharacters;
 
     [Space(2)]
@@ -44,8 +44,8 @@ public class CharacterSelect : MonoBehaviour {
     void Start () {
         // Character 0 is marked as owned on every start.
         PlayerPrefs.SetInt("character0", 1);
-        getPlayerXP = PlayerPrefs.GetInt("PlayerXP");
-        playerXPText.text = "Available XP: " + getPlayerXP;
+        playerXP = PlayerPrefs.GetInt("PlayerXP");
+        playerXPText.text = "Available XP: " + playerXP;
 
         buyButton.SetActive(false);
         selectButton.SetActive(true);
@@ -88,7 +88,7 @@ public class CharacterSelect : MonoBehaviour {
         {
             selectionNo++;
             characters[selectionNo].SetActive(true);
-            isTrainUnlocked();
+            isCharacterUnlocked();
         }
 
         for (int i = 0; i < characters.Count; i++)
@@ -106,7 +106,7 @@ public class CharacterSelect : MonoBehaviour {
         {
             selectionNo--;
             characters[selectionNo].SetActive(true);
-            isTrainUnlocked();
+            isCharacterUnlocked();
         }
 
         for (int i = 0; i < characters.Count; i++)
@@ -118,7 +118,7 @@ public class CharacterSelect : MonoBehaviour {
         }
     }
 
-    void isTrainUnlocked()
+    void isCharacterUnlocked()
     {
         // Ownership is stored per character under "character0", "character1" and so on; a missing
         // key reads 0, which means locked.
@@ -147,12 +147,12 @@ public class CharacterSelect : MonoBehaviour {
     {
         // Only locked characters show the buy button, and character 0 is always owned, so
         // selectionNo is at least 1 here.
-        if (getPlayerXP >= characterPrices[selectionNo - 1])
+        if (playerXP >= characterPrices[selectionNo - 1])
         {
-            getPlayerXP -= characterPrices[selectionNo - 1];
-            playerXPText.text = "Available XP: " + getPlayerXP;
+            playerXP -= characterPrices[selectionNo - 1];
+            playerXPText.text = "Available XP: " + playerXP;
             // XP is saved right away, so other scenes see the reduced total.
-            PlayerPrefs.SetInt("PlayerXP", getPlayerXP);
+            PlayerPrefs.SetInt("PlayerXP", playerXP);
             buyButton.SetActive(false);
             priceText.gameObject.SetActive(false);
             selectButton.SetActive(true);
