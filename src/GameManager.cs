@@ -213,8 +213,7 @@ public class GameManager : MonoBehaviour {
             }
             else
             {
-                string textTime = string.Format("{00:00}:{1:00}", minutes, seconds);
-                TimerTxt.text = textTime;
+                TimerTxt.text = string.Format("{0:00}:{1:00}", minutes, seconds);
             }
         }
     }
